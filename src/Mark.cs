@@ -42,7 +42,7 @@ namespace MilaDex
 
 
 			/* This is a Stream that we access as a byte array (to allow us to access it easily)
-             * The string we return to the function is the (ASCII encoded) output of this byte array.*/
+             * The string we return to the function is the (UTF-8 encoded) output of this byte array.*/
 
 			byte[] inBytes = new byte[c14nstream.Length];
 
@@ -50,7 +50,7 @@ namespace MilaDex
 			c14nstream.Position = 0;
 			c14nstream.Read(inBytes, 0, (int)c14nstream.Length);
 
-			strOut = System.Text.Encoding.ASCII.GetString(inBytes);
+			strOut = System.Text.Encoding.UTF8.GetString(inBytes);
 
             return strOut;
         }

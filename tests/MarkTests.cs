@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using Xunit;
 
@@ -10,7 +9,7 @@ namespace MilaDex
         // The DOCTYPE names an address that can't be reached: it must not be fetched.
         const string strMessage = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n"
             + "<!DOCTYPE GovTalkMessage SYSTEM \"http://example.invalid/govtalk.dtd\">\n"
-            + "<GovTalkMessage xmlns=\"http://www.govtalk.gov.uk/CM/envelope\"><Body z=\"2\" a=\"1\"><!-- draft --><Name>Zoe</Name><Empty/></Body></GovTalkMessage>";
+            + "<GovTalkMessage xmlns=\"http://www.govtalk.gov.uk/CM/envelope\"><Body z=\"2\" a=\"1\"><!-- draft --><Name>Zo&#235; £5</Name><Empty/></Body></GovTalkMessage>";
 
         [Fact]
         public void MakeMarkFromFile()
@@ -19,7 +18,7 @@ namespace MilaDex
             File.WriteAllText(strPath, strMessage);
             try
             {
-                Assert.Equal("Zxehf3R1+nOJc5qYf33Qklk7LYU=", new Mark().MakeMark(strPath, true));
+                Assert.Equal("VS+7OwIjm0jjZl0guMq+pVDBwac=", new Mark().MakeMark(strPath, true));
             }
             finally
             {
@@ -30,13 +29,13 @@ namespace MilaDex
         [Fact]
         public void MakeMarkFromText()
         {
-            Assert.Equal("Zxehf3R1+nOJc5qYf33Qklk7LYU=", new Mark().MakeMark(strMessage, false));
+            Assert.Equal("VS+7OwIjm0jjZl0guMq+pVDBwac=", new Mark().MakeMark(strMessage, false));
         }
 
         [Fact]
         public void MakeC14NSortsAttributesAndDropsComments()
         {
-            Assert.Equal("<GovTalkMessage xmlns=\"http://www.govtalk.gov.uk/CM/envelope\"><Body a=\"1\" z=\"2\"><Name>Zoe</Name><Empty></Empty></Body></GovTalkMessage>",
+            Assert.Equal("<GovTalkMessage xmlns=\"http://www.govtalk.gov.uk/CM/envelope\"><Body a=\"1\" z=\"2\"><Name>Zoë £5</Name><Empty></Empty></Body></GovTalkMessage>",
                 new Mark().MakeC14N(strMessage, false));
         }
 
